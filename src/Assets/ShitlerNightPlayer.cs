@@ -177,8 +177,7 @@ public class ShitlerNightPlayer : MonoBehaviour {
 		}
 
 
-		AudioClip nuClip = clips[index];
-		mySource.clip = nuClip;
+		mySource.clip = clips[index];
 		mySource.Play();
 	}
 
